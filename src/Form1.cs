@@ -1541,13 +1541,13 @@ namespace Dogagan_Note
 				SaveLog();
 				if (CB_VSA.Checked)
 				{
-					Interaction.MsgBox("録画カウンタが" + sec_to_minsec(Convert.ToInt16(decimal.Add(decimal.Multiply(Offset_min.Value, unchecked(new decimal(60))), Offset.Value))) + "になる瞬間にOKを押してください。", MsgBoxStyle.Exclamation, null);
+					Interaction.MsgBox("録画カウンタが" + sec_to_minsec(Convert.ToInt32(decimal.Add(decimal.Multiply(Offset_min.Value, unchecked(new decimal(60))), Offset.Value))) + "になる瞬間にOKを押してください。", MsgBoxStyle.Exclamation, null);
 				}
 				Text = filename + " - 動画眼Note";
 				logstarttime = DateAndTime.Now;
 				Log.Text = string.Concat(new string[]
 				{
-						sec_to_minsec(Convert.ToInt16(decimal.Add(decimal.Multiply(Offset_min.Value, unchecked(new decimal(60))), Offset.Value))),
+						sec_to_minsec(Convert.ToInt32(decimal.Add(decimal.Multiply(Offset_min.Value, unchecked(new decimal(60))), Offset.Value))),
 						"\t",
 						DateAndTime.Now.ToString(),
 						"\r\n"
@@ -1573,7 +1573,7 @@ namespace Dogagan_Note
 			}
 			if (CB_VSA.Checked)
 			{
-				Interaction.MsgBox("録画カウンタが" + sec_to_minsec(Convert.ToInt16(decimal.Add(decimal.Multiply(Offset_min.Value, unchecked(new decimal(60))), Offset.Value))) + "になる瞬間にOKを押してください。", MsgBoxStyle.Exclamation, null);
+				Interaction.MsgBox("録画カウンタが" + sec_to_minsec(Convert.ToInt32(decimal.Add(decimal.Multiply(Offset_min.Value, unchecked(new decimal(60))), Offset.Value))) + "になる瞬間にOKを押してください。", MsgBoxStyle.Exclamation, null);
 				counter = Convert.ToInt32(decimal.Add(decimal.Multiply(Offset_min.Value, unchecked(new decimal(60))), Offset.Value));
 				min = checked((int)Round(Conversion.Int((double)counter / 60.0)));
 				sec = counter % 60;
@@ -1614,7 +1614,7 @@ namespace Dogagan_Note
 			Log.Text = string.Concat(new object[]
 			{
 					Log.Text,
-					sec_to_minsec(checked((short)counter)),
+					sec_to_minsec(counter),
 					"\t",
 					TextBox1.Text,
 					"\r\n"
@@ -1634,7 +1634,7 @@ namespace Dogagan_Note
 			Log.Text = string.Concat(new object[]
 			{
 					Log.Text,
-					sec_to_minsec(checked((short)counter)),
+					sec_to_minsec(counter),
 					"\t",
 					TextBox2.Text,
 					"\r\n"
@@ -1653,7 +1653,7 @@ namespace Dogagan_Note
 			Log.Text = string.Concat(new object[]
 			{
 					Log.Text,
-					sec_to_minsec(checked((short)counter)),
+					sec_to_minsec(counter),
 					"\t",
 					TextBox3.Text,
 					"\r\n"
@@ -1672,7 +1672,7 @@ namespace Dogagan_Note
 			Log.Text = string.Concat(new object[]
 			{
 					Log.Text,
-					sec_to_minsec(checked((short)counter)),
+					sec_to_minsec(counter),
 					"\t",
 					TextBox4.Text,
 					"\r\n"
@@ -1691,7 +1691,7 @@ namespace Dogagan_Note
 			Log.Text = string.Concat(new object[]
 			{
 					Log.Text,
-					sec_to_minsec(checked((short)counter)),
+					sec_to_minsec(counter),
 					"\t",
 					TextBox5.Text,
 					"\r\n"
@@ -1710,7 +1710,7 @@ namespace Dogagan_Note
 			Log.Text = string.Concat(new object[]
 			{
 					Log.Text,
-					sec_to_minsec(checked((short)counter)),
+					sec_to_minsec(counter),
 					"\t",
 					TextBox6.Text,
 					"\r\n"
@@ -1859,12 +1859,12 @@ namespace Dogagan_Note
 		}
 		public void set_lockon()
 		{
-			Lockon_value2.Text = sec_to_minsec(checked((short)counter));
+			Lockon_value2.Text = sec_to_minsec(counter);
 			Memo2.Focus();
 		}
 		public void set_lockon_hatsuwa()
 		{
-			Lockon_value1.Text = sec_to_minsec(checked((short)counter));
+			Lockon_value1.Text = sec_to_minsec(counter);
 			Memo1.Focus();
 		}
 		private void Lockon_value2_GotFocus(object sender, EventArgs e)
@@ -1875,7 +1875,7 @@ namespace Dogagan_Note
 		{
 			set_lockon_hatsuwa();
 		}
-		public string sec_to_minsec(short sec_src)
+		public string sec_to_minsec(int sec_src)
 		{
 			short num = checked((short)Round(Math.Floor((double)sec_src / 3600.0)));
 			short num2 = checked((short)Round(Math.Floor(((double)sec_src - (double)num * 3600.0) / 60.0)));

@@ -119,11 +119,11 @@ namespace Dogagan_Note.Tests
 		{
 			Open();
 			form.CB_VSA.Checked = true;
-			form.Offset_min.Value = 1;
+			form.Offset_min.Value = 600;
 			form.Offset.Value = 5;
 			Answer(form.LogStart.PerformClick, SaveAs(path), Reply(DialogResult.OK));
-			Assert.Contains("録画カウンタが00:01:05になる瞬間にOKを押してください。", dialogs[1]);
-			Assert.Matches("^00:01:05\t.+\r\n$", form.Log.Text);
+			Assert.Contains("録画カウンタが10:00:05になる瞬間にOKを押してください。", dialogs[1]);
+			Assert.Matches("^10:00:05\t.+\r\n$", form.Log.Text);
 			Assert.True(File.Exists(path));
 			Assert.Equal(path + " - 動画眼Note (未保存データ有り）", form.Text);
 			Assert.Equal("一時停止(&B)", form.LogStart.Text);
