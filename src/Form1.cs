@@ -1591,6 +1591,11 @@ namespace Dogagan_Note
 				case DialogResult.Yes:
 					Timer1.Enabled = false;
 					SaveLog();
+					if (!saved)
+					{
+						Timer1.Enabled = Operators.CompareString(LogStart.Text, "一時停止(&B)", false) == 0;
+						break;
+					}
 					Log.Text = "";
 					filename = "名称未設定";
 					Text = filename + " - 動画眼Note";
@@ -1933,7 +1938,7 @@ namespace Dogagan_Note
 			{
 				GetSaveFile();
 			}
-			if (Operators.CompareString(filename, "", false) != 0)
+			if (Operators.CompareString(filename, "", false) != 0 && Operators.CompareString(filename, "名称未設定", false) != 0)
 			{
 				FileSystem.FileOpen(1, filename, OpenMode.Output, OpenAccess.Default, OpenShare.Default, -1);
 				int num = 1;

@@ -222,6 +222,9 @@ namespace Dogagan_Note.Tests
 		public void SaveAndSaveAsWriteTheLog()
 		{
 			Open();
+			File.Delete("名称未設定");
+			Answer(form.MenuItem2.PerformClick);
+			Assert.False(File.Exists("名称未設定"));
 			StartLogging();
 			form.TextBox1.Text = "保存";
 			form.btn1();
@@ -238,10 +241,14 @@ namespace Dogagan_Note.Tests
 		public void StopSavesAndResetsForANewLog()
 		{
 			Open();
-			StartLogging();
+			form.CB_VSA.Checked = false;
+			Answer(form.LogStart.PerformClick);
 			form.btn1();
 			var log = form.Log.Text;
 			Answer(form.LogStop.PerformClick, Reply(DialogResult.Yes));
+			Assert.Equal(log, form.Log.Text);
+			Assert.True(form.Timer1.Enabled);
+			Answer(form.LogStop.PerformClick, Reply(DialogResult.Yes), SaveAs(path));
 			Assert.Equal(log, File.ReadAllText(path));
 			Assert.Equal("", form.Log.Text);
 			Assert.Equal("000min. 00sec.", form.Lbl_Counter.Text);
