@@ -1733,7 +1733,7 @@ namespace Dogagan_Note
 		}
 		private void MenuItem3_Click(object sender, EventArgs e)
 		{
-			quit_application();
+			Close();
 		}
 		public void quit_application()
 		{
@@ -1979,6 +1979,7 @@ namespace Dogagan_Note
 		private void Form1_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			quit_application();
+			e.Cancel = !saved;
 		}
 		private void Timer1_Tick(object sender, EventArgs e)
 		{

@@ -266,6 +266,8 @@ namespace Dogagan_Note.Tests
 			form.TextBox4.Text = "退場";
 			form.Offset.Value = 7;
 			form.CB_VSA.Checked = true;
+			Answer(form.Close, Reply(DialogResult.Cancel));
+			Assert.False(form.IsDisposed);
 			Answer(form.MenuItem3.PerformClick, Reply(DialogResult.Yes));
 			Assert.Contains("ログが保存されていません。保存しますか？", dialogs.Last());
 			Assert.Equal(form.Log.Text, File.ReadAllText(path));
