@@ -1970,10 +1970,16 @@ namespace Dogagan_Note
 		}
 		private void MenuItem5_Click(object sender, EventArgs e)
 		{
+			string text = filename;
+			filename = "";
 			GetSaveFile();
 			if (Operators.CompareString(filename, "", false) != 0)
 			{
 				SaveLog();
+			}
+			else
+			{
+				filename = text;
 			}
 		}
 		private void Form1_Closing(object sender, System.ComponentModel.CancelEventArgs e)
