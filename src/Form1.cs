@@ -184,7 +184,7 @@ namespace Dogagan_Note
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				EventHandler value2 = Button1_Click;
+				EventHandler value2 = LogStart_Click;
 				if (_LogStart != null)
 				{
 					_LogStart.Click -= value2;
@@ -289,7 +289,7 @@ namespace Dogagan_Note
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				EventHandler value2 = Button7_Click_1;
+				EventHandler value2 = Button7_Click;
 				if (_Button7 != null)
 				{
 					_Button7.Click -= value2;
@@ -336,7 +336,7 @@ namespace Dogagan_Note
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				EventHandler value2 = Button6_Click_1;
+				EventHandler value2 = Button6_Click;
 				if (_Button6 != null)
 				{
 					_Button6.Click -= value2;
@@ -383,7 +383,7 @@ namespace Dogagan_Note
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				EventHandler value2 = Button5_Click_1;
+				EventHandler value2 = Button5_Click;
 				if (_Button5 != null)
 				{
 					_Button5.Click -= value2;
@@ -430,7 +430,7 @@ namespace Dogagan_Note
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				EventHandler value2 = Button4_Click_1;
+				EventHandler value2 = Button4_Click;
 				if (_Button4 != null)
 				{
 					_Button4.Click -= value2;
@@ -477,7 +477,7 @@ namespace Dogagan_Note
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				EventHandler value2 = Button3_Click_1;
+				EventHandler value2 = Button3_Click;
 				if (_Button3 != null)
 				{
 					_Button3.Click -= value2;
@@ -524,7 +524,7 @@ namespace Dogagan_Note
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				EventHandler value2 = Button2_Click_1;
+				EventHandler value2 = Button2_Click;
 				if (_Button2 != null)
 				{
 					_Button2.Click -= value2;
@@ -546,7 +546,7 @@ namespace Dogagan_Note
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				KeyPressEventHandler value2 = TextBox1_KeyPress1;
+				KeyPressEventHandler value2 = TextBox1_KeyPress;
 				EventHandler value3 = TextBox1_TextChanged;
 				if (_TextBox1 != null)
 				{
@@ -610,7 +610,7 @@ namespace Dogagan_Note
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				EventHandler value2 = Button1_Click_1;
+				EventHandler value2 = Button1_Click;
 				if (_Button1 != null)
 				{
 					_Button1.Click -= value2;
@@ -737,7 +737,7 @@ namespace Dogagan_Note
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				EventHandler value2 = CheckBox1_CheckedChanged;
+				EventHandler value2 = CB_VSA_CheckedChanged;
 				if (_CB_VSA != null)
 				{
 					_CB_VSA.CheckedChanged -= value2;
@@ -851,7 +851,7 @@ namespace Dogagan_Note
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				KeyPressEventHandler value2 = Memo_KeyPress;
+				KeyPressEventHandler value2 = Memo1_KeyPress;
 				if (_Memo1 != null)
 				{
 					_Memo1.KeyPress -= value2;
@@ -1534,7 +1534,7 @@ namespace Dogagan_Note
 			ResumeLayout(false);
 			PerformLayout();
 		}
-		private void Button1_Click(object sender, EventArgs e)
+		private void LogStart_Click(object sender, EventArgs e)
 		{
 			if (Operators.CompareString(LogStart.Text, "開始(&B)", false) == 0)
 			{
@@ -1759,7 +1759,7 @@ namespace Dogagan_Note
 				ProjectData.EndApp();
 			}
 		}
-		private void TextBox1_KeyPress1(object sender, KeyPressEventArgs e)
+		private void TextBox1_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			if (Operators.CompareString(Conversions.ToString(e.KeyChar), "\r", false) == 0)
 			{
@@ -1896,7 +1896,7 @@ namespace Dogagan_Note
 			}
 		}
 
-		private void Memo_KeyPress(object sender, KeyPressEventArgs e)
+		private void Memo1_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			if (Operators.CompareString(Conversions.ToString(e.KeyChar), "\r", false) == 0)
 			{
@@ -1904,31 +1904,31 @@ namespace Dogagan_Note
 				e.Handled = true;
 			}
 		}
-		private void Button1_Click_1(object sender, EventArgs e)
+		private void Button1_Click(object sender, EventArgs e)
 		{
 			write_hatsuwa();
 		}
-		private void Button2_Click_1(object sender, EventArgs e)
+		private void Button2_Click(object sender, EventArgs e)
 		{
 			btn1();
 		}
-		private void Button3_Click_1(object sender, EventArgs e)
+		private void Button3_Click(object sender, EventArgs e)
 		{
 			btn2();
 		}
-		private void Button4_Click_1(object sender, EventArgs e)
+		private void Button4_Click(object sender, EventArgs e)
 		{
 			btn3();
 		}
-		private void Button5_Click_1(object sender, EventArgs e)
+		private void Button5_Click(object sender, EventArgs e)
 		{
 			btn4();
 		}
-		private void Button6_Click_1(object sender, EventArgs e)
+		private void Button6_Click(object sender, EventArgs e)
 		{
 			btn5();
 		}
-		private void Button7_Click_1(object sender, EventArgs e)
+		private void Button7_Click(object sender, EventArgs e)
 		{
 			btn6();
 		}
@@ -2056,7 +2056,7 @@ namespace Dogagan_Note
 		{
 			Lockon_value2.Text = "";
 		}
-		private void CheckBox1_CheckedChanged(object sender, EventArgs e)
+		private void CB_VSA_CheckedChanged(object sender, EventArgs e)
 		{
 			if (CB_VSA.Checked)
 			{
