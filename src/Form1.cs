@@ -1078,8 +1078,8 @@ namespace Dogagan_Note
 			Offset_min = new NumericUpDown();
 			GroupBox1.SuspendLayout();
 			GroupBox2.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)this.Offset).BeginInit();
-			((System.ComponentModel.ISupportInitialize)this.Offset_min).BeginInit();
+			((ISupportInitialize)Offset).BeginInit();
+			((ISupportInitialize)Offset_min).BeginInit();
 			SuspendLayout();
 			Log.Anchor = (AnchorStyles.Right | AnchorStyles.Left | AnchorStyles.Bottom | AnchorStyles.Top);
 			TextBox textBox = Log;
@@ -1113,23 +1113,19 @@ namespace Dogagan_Note
 			label2.Size = size;
 			Label2.TabIndex = 4;
 			Label2.Text = "秒";
-			MainMenu mainMenu = MainMenu1;
-			MenuItem[] value = new MenuItem[2]
+			MainMenu1.MenuItems.AddRange(new MenuItem[2]
 			{
 			MenuItem1,
 			MenuItem4
-			};
-			mainMenu.MenuItems.AddRange(value);
+			});
 			MenuItem1.Index = 0;
-			MenuItem menuItem = MenuItem1;
-			MenuItem[] value2 = new MenuItem[4]
+			MenuItem1.MenuItems.AddRange(new MenuItem[4]
 			{
 			MenuItem2,
 			MenuItem5,
 			MenuItem6,
 			MenuItem3
-			};
-			menuItem.MenuItems.AddRange(value2);
+			});
 			MenuItem1.Text = "ファイル(&F)";
 			MenuItem2.Index = 0;
 			MenuItem2.Shortcut = Shortcut.CtrlS;
@@ -1141,12 +1137,10 @@ namespace Dogagan_Note
 			MenuItem3.Index = 3;
 			MenuItem3.Text = "終了(&X)";
 			MenuItem4.Index = 1;
-			MenuItem menuItem2 = MenuItem4;
-			MenuItem[] value3 = new MenuItem[1]
+			MenuItem4.MenuItems.AddRange(new MenuItem[1]
 			{
 			MenuItem7
-			};
-			menuItem2.MenuItems.AddRange(value3);
+			});
 			MenuItem4.Text = "編集(&E)";
 			MenuItem7.Enabled = false;
 			MenuItem7.Index = 0;
@@ -1529,8 +1523,8 @@ namespace Dogagan_Note
 			GroupBox1.PerformLayout();
 			GroupBox2.ResumeLayout(false);
 			GroupBox2.PerformLayout();
-			((System.ComponentModel.ISupportInitialize)this.Offset).EndInit();
-			((System.ComponentModel.ISupportInitialize)this.Offset_min).EndInit();
+			((ISupportInitialize)Offset).EndInit();
+			((ISupportInitialize)Offset_min).EndInit();
 			ResumeLayout(false);
 			PerformLayout();
 		}
@@ -1541,13 +1535,13 @@ namespace Dogagan_Note
 				SaveLog();
 				if (CB_VSA.Checked)
 				{
-					Interaction.MsgBox("録画カウンタが" + sec_to_minsec(Convert.ToInt32(decimal.Add(decimal.Multiply(Offset_min.Value, unchecked(new decimal(60))), Offset.Value))) + "になる瞬間にOKを押してください。", MsgBoxStyle.Exclamation, null);
+					Interaction.MsgBox("録画カウンタが" + sec_to_minsec(Convert.ToInt32(Offset_min.Value * 60 + Offset.Value)) + "になる瞬間にOKを押してください。", MsgBoxStyle.Exclamation);
 				}
 				Text = filename + " - 動画眼Note";
 				logstarttime = DateAndTime.Now;
 				Log.Text = string.Concat(new string[]
 				{
-						sec_to_minsec(Convert.ToInt32(decimal.Add(decimal.Multiply(Offset_min.Value, unchecked(new decimal(60))), Offset.Value))),
+						sec_to_minsec(Convert.ToInt32(Offset_min.Value * 60 + Offset.Value)),
 						"\t",
 						DateAndTime.Now.ToString(),
 						"\r\n"
@@ -1573,9 +1567,9 @@ namespace Dogagan_Note
 			}
 			if (CB_VSA.Checked)
 			{
-				Interaction.MsgBox("録画カウンタが" + sec_to_minsec(Convert.ToInt32(decimal.Add(decimal.Multiply(Offset_min.Value, unchecked(new decimal(60))), Offset.Value))) + "になる瞬間にOKを押してください。", MsgBoxStyle.Exclamation, null);
-				counter = Convert.ToInt32(decimal.Add(decimal.Multiply(Offset_min.Value, unchecked(new decimal(60))), Offset.Value));
-				min = checked((int)Round(Conversion.Int((double)counter / 60.0)));
+				Interaction.MsgBox("録画カウンタが" + sec_to_minsec(Convert.ToInt32(Offset_min.Value * 60 + Offset.Value)) + "になる瞬間にOKを押してください。", MsgBoxStyle.Exclamation);
+				counter = Convert.ToInt32(Offset_min.Value * 60 + Offset.Value);
+				min = checked((int)Round(Conversion.Int(counter / 60.0)));
 				sec = counter % 60;
 				Lbl_Counter.Text = Strings.Format(min, "000") + "min. " + Strings.Format(sec, "00") + "sec.";
 				logstarttime = DateAndTime.Now;
@@ -1612,7 +1606,7 @@ namespace Dogagan_Note
 		{
 			if (Operators.CompareString(LogStart.Text, "一時停止(&B)", false) != 0)
 			{
-				Interaction.MsgBox("計時が開始されていません", MsgBoxStyle.OkOnly, null);
+				Interaction.MsgBox("計時が開始されていません", MsgBoxStyle.OkOnly);
 				return;
 			}
 			SaveUndoBuffer();
@@ -1632,7 +1626,7 @@ namespace Dogagan_Note
 		{
 			if (Operators.CompareString(LogStart.Text, "一時停止(&B)", false) != 0)
 			{
-				Interaction.MsgBox("計時が開始されていません", MsgBoxStyle.OkOnly, null);
+				Interaction.MsgBox("計時が開始されていません", MsgBoxStyle.OkOnly);
 				return;
 			}
 			SaveUndoBuffer();
@@ -1651,7 +1645,7 @@ namespace Dogagan_Note
 		{
 			if (Operators.CompareString(LogStart.Text, "一時停止(&B)", false) != 0)
 			{
-				Interaction.MsgBox("計時が開始されていません", MsgBoxStyle.OkOnly, null);
+				Interaction.MsgBox("計時が開始されていません", MsgBoxStyle.OkOnly);
 				return;
 			}
 			SaveUndoBuffer();
@@ -1670,7 +1664,7 @@ namespace Dogagan_Note
 		{
 			if (Operators.CompareString(LogStart.Text, "一時停止(&B)", false) != 0)
 			{
-				Interaction.MsgBox("計時が開始されていません", MsgBoxStyle.OkOnly, null);
+				Interaction.MsgBox("計時が開始されていません", MsgBoxStyle.OkOnly);
 				return;
 			}
 			SaveUndoBuffer();
@@ -1689,7 +1683,7 @@ namespace Dogagan_Note
 		{
 			if (Operators.CompareString(LogStart.Text, "一時停止(&B)", false) != 0)
 			{
-				Interaction.MsgBox("計時が開始されていません", MsgBoxStyle.OkOnly, null);
+				Interaction.MsgBox("計時が開始されていません", MsgBoxStyle.OkOnly);
 				return;
 			}
 			SaveUndoBuffer();
@@ -1708,7 +1702,7 @@ namespace Dogagan_Note
 		{
 			if (Operators.CompareString(LogStart.Text, "一時停止(&B)", false) != 0)
 			{
-				Interaction.MsgBox("計時が開始されていません", MsgBoxStyle.OkOnly, null);
+				Interaction.MsgBox("計時が開始されていません", MsgBoxStyle.OkOnly);
 				return;
 			}
 			SaveUndoBuffer();
@@ -1811,7 +1805,7 @@ namespace Dogagan_Note
 		{
 			if (Operators.CompareString(LogStart.Text, "一時停止(&B)", false) != 0)
 			{
-				Interaction.MsgBox("計時が開始されていません", MsgBoxStyle.OkOnly, null);
+				Interaction.MsgBox("計時が開始されていません", MsgBoxStyle.OkOnly);
 				return;
 			}
 			SaveUndoBuffer();
@@ -1836,7 +1830,7 @@ namespace Dogagan_Note
 		{
 			if (Operators.CompareString(LogStart.Text, "一時停止(&B)", false) != 0)
 			{
-				Interaction.MsgBox("計時が開始されていません", MsgBoxStyle.OkOnly, null);
+				Interaction.MsgBox("計時が開始されていません", MsgBoxStyle.OkOnly);
 				return;
 			}
 			SaveUndoBuffer();
@@ -1882,10 +1876,10 @@ namespace Dogagan_Note
 		}
 		public string sec_to_minsec(int sec_src)
 		{
-			short num = checked((short)Round(Math.Floor((double)sec_src / 3600.0)));
-			short num2 = checked((short)Round(Math.Floor(((double)sec_src - (double)num * 3600.0) / 60.0)));
-			short num3 = checked((short)(sec_src - num * 3600 - num2 * 60));
-			return Strings.Format(num, "00") + ":" + Strings.Format(num2, "00") + ":" + Strings.Format(num3, "00");
+			short hours = checked((short)Math.Floor(sec_src / 3600.0));
+			short minutes = checked((short)Math.Floor((sec_src - hours * 3600.0) / 60.0));
+			short seconds = checked((short)(sec_src - hours * 3600 - minutes * 60));
+			return Strings.Format(hours, "00") + ":" + Strings.Format(minutes, "00") + ":" + Strings.Format(seconds, "00");
 		}
 		private void Memo2_KeyPress(object sender, KeyPressEventArgs e)
 		{
@@ -1940,29 +1934,24 @@ namespace Dogagan_Note
 			}
 			if (Operators.CompareString(filename, "", false) != 0 && Operators.CompareString(filename, "名称未設定", false) != 0)
 			{
-				FileSystem.FileOpen(1, filename, OpenMode.Output, OpenAccess.Default, OpenShare.Default, -1);
-				int num = 1;
-				object[] array = new object[1];
-				array[0] = Log.Text;
-				FileSystem.Print(num, array);
-				FileSystem.FileClose(new int[0]);
+				FileSystem.FileOpen(1, filename, OpenMode.Output);
+				FileSystem.Print(1, Log.Text);
+				FileSystem.FileClose();
 				saved = true;
 				Text = filename + " - 動画眼Note";
 			}
 		}
 		public void GetSaveFile()
 		{
-			SaveFileDialog saveFileDialog = SaveFileDialog1;
-			saveFileDialog.Title = "ログの保存先を指定";
-			saveFileDialog.FileName = "新規ログファイル.txt";
-			saveFileDialog.Filter = "テキスト（タブ区切り）(*.txt)|*.txt|すべてのファイル(*.*)|*.*";
-			saveFileDialog.OverwritePrompt = true;
-			saveFileDialog.RestoreDirectory = true;
-			if (saveFileDialog.ShowDialog() == DialogResult.OK)
+			SaveFileDialog1.Title = "ログの保存先を指定";
+			SaveFileDialog1.FileName = "新規ログファイル.txt";
+			SaveFileDialog1.Filter = "テキスト（タブ区切り）(*.txt)|*.txt|すべてのファイル(*.*)|*.*";
+			SaveFileDialog1.OverwritePrompt = true;
+			SaveFileDialog1.RestoreDirectory = true;
+			if (SaveFileDialog1.ShowDialog() == DialogResult.OK)
 			{
 				filename = SaveFileDialog1.FileName;
 			}
-			saveFileDialog = null;
 		}
 		private void MenuItem2_Click(object sender, EventArgs e)
 		{
@@ -1982,7 +1971,7 @@ namespace Dogagan_Note
 				filename = text;
 			}
 		}
-		private void Form1_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+		private void Form1_Closing(object sender, CancelEventArgs e)
 		{
 			quit_application();
 			e.Cancel = !saved;
@@ -1991,8 +1980,8 @@ namespace Dogagan_Note
 		{
 			curtime = DateAndTime.Now;
 			counter_span = curtime.Subtract(logstarttime);
-			counter = checked((int)Round(Conversion.Int(counter_span.TotalSeconds) + Convert.ToDouble(decimal.Multiply(Offset_min.Value, unchecked(new decimal(60)))) + Convert.ToDouble(Offset.Value)));
-			min = checked((int)Round(Conversion.Int((double)counter / 60.0)));
+			counter = checked((int)Round(Conversion.Int(counter_span.TotalSeconds) + Convert.ToDouble(Offset_min.Value * 60) + Convert.ToDouble(Offset.Value)));
+			min = checked((int)Round(Conversion.Int(counter / 60.0)));
 			sec = counter % 60;
 			Lbl_Counter.Text = Strings.Format(min, "000") + "min. " + Strings.Format(sec, "00") + "sec.";
 		}
@@ -2032,9 +2021,7 @@ namespace Dogagan_Note
 		public void load_template()
 		{
 			My.MySettingsProperty.Settings.Reload();
-			NumericUpDown offset = Offset;
-			decimal value = My.MySettingsProperty.Settings.offset;
-			offset.Value = value;
+			Offset.Value = My.MySettingsProperty.Settings.offset;
 			TextBox1.Text = My.MySettingsProperty.Settings.TextBox1;
 			TextBox2.Text = My.MySettingsProperty.Settings.TextBox2;
 			TextBox3.Text = My.MySettingsProperty.Settings.TextBox3;
