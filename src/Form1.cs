@@ -1530,7 +1530,7 @@ namespace Dogagan_Note
 		}
 		private void LogStart_Click(object sender, EventArgs e)
 		{
-			if (Operators.CompareString(LogStart.Text, "開始(&B)", false) == 0)
+			if (LogStart.Text == "開始(&B)")
 			{
 				SaveLog();
 				if (CB_VSA.Checked)
@@ -1552,7 +1552,7 @@ namespace Dogagan_Note
 				LogStart.Text = "一時停止(&B)";
 				return;
 			}
-			if (Operators.CompareString(LogStart.Text, "一時停止(&B)", false) == 0)
+			if (LogStart.Text == "一時停止(&B)")
 			{
 				switch (MessageBox.Show("一時停止しますか？（再開時にビデオ同期アシストも利用できます）", "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question))
 				{
@@ -1587,7 +1587,7 @@ namespace Dogagan_Note
 					SaveLog();
 					if (!saved)
 					{
-						Timer1.Enabled = Operators.CompareString(LogStart.Text, "一時停止(&B)", false) == 0;
+						Timer1.Enabled = LogStart.Text == "一時停止(&B)";
 						break;
 					}
 					Log.Text = "";
@@ -1604,7 +1604,7 @@ namespace Dogagan_Note
 		}
 		public void btn1()
 		{
-			if (Operators.CompareString(LogStart.Text, "一時停止(&B)", false) != 0)
+			if (LogStart.Text != "一時停止(&B)")
 			{
 				Interaction.MsgBox("計時が開始されていません", MsgBoxStyle.OkOnly);
 				return;
@@ -1624,7 +1624,7 @@ namespace Dogagan_Note
 
 		public void btn2()
 		{
-			if (Operators.CompareString(LogStart.Text, "一時停止(&B)", false) != 0)
+			if (LogStart.Text != "一時停止(&B)")
 			{
 				Interaction.MsgBox("計時が開始されていません", MsgBoxStyle.OkOnly);
 				return;
@@ -1643,7 +1643,7 @@ namespace Dogagan_Note
 		}
 		public void btn3()
 		{
-			if (Operators.CompareString(LogStart.Text, "一時停止(&B)", false) != 0)
+			if (LogStart.Text != "一時停止(&B)")
 			{
 				Interaction.MsgBox("計時が開始されていません", MsgBoxStyle.OkOnly);
 				return;
@@ -1662,7 +1662,7 @@ namespace Dogagan_Note
 		}
 		public void btn4()
 		{
-			if (Operators.CompareString(LogStart.Text, "一時停止(&B)", false) != 0)
+			if (LogStart.Text != "一時停止(&B)")
 			{
 				Interaction.MsgBox("計時が開始されていません", MsgBoxStyle.OkOnly);
 				return;
@@ -1681,7 +1681,7 @@ namespace Dogagan_Note
 		}
 		public void btn5()
 		{
-			if (Operators.CompareString(LogStart.Text, "一時停止(&B)", false) != 0)
+			if (LogStart.Text != "一時停止(&B)")
 			{
 				Interaction.MsgBox("計時が開始されていません", MsgBoxStyle.OkOnly);
 				return;
@@ -1700,7 +1700,7 @@ namespace Dogagan_Note
 		}
 		public void btn6()
 		{
-			if (Operators.CompareString(LogStart.Text, "一時停止(&B)", false) != 0)
+			if (LogStart.Text != "一時停止(&B)")
 			{
 				Interaction.MsgBox("計時が開始されていません", MsgBoxStyle.OkOnly);
 				return;
@@ -1755,7 +1755,7 @@ namespace Dogagan_Note
 		}
 		private void TextBox1_KeyPress(object sender, KeyPressEventArgs e)
 		{
-			if (Operators.CompareString(Conversions.ToString(e.KeyChar), "\r", false) == 0)
+			if (e.KeyChar == '\r')
 			{
 				btn1();
 				e.Handled = true;
@@ -1763,7 +1763,7 @@ namespace Dogagan_Note
 		}
 		private void TextBox2_KeyPress(object sender, KeyPressEventArgs e)
 		{
-			if (Operators.CompareString(Conversions.ToString(e.KeyChar), "\r", false) == 0)
+			if (e.KeyChar == '\r')
 			{
 				btn2();
 				e.Handled = true;
@@ -1771,7 +1771,7 @@ namespace Dogagan_Note
 		}
 		private void TextBox3_KeyPress(object sender, KeyPressEventArgs e)
 		{
-			if (Operators.CompareString(Conversions.ToString(e.KeyChar), "\r", false) == 0)
+			if (e.KeyChar == '\r')
 			{
 				btn3();
 				e.Handled = true;
@@ -1779,7 +1779,7 @@ namespace Dogagan_Note
 		}
 		private void TextBox4_KeyPress(object sender, KeyPressEventArgs e)
 		{
-			if (Operators.CompareString(Conversions.ToString(e.KeyChar), "\r", false) == 0)
+			if (e.KeyChar == '\r')
 			{
 				btn4();
 				e.Handled = true;
@@ -1787,7 +1787,7 @@ namespace Dogagan_Note
 		}
 		private void TextBox5_KeyPress(object sender, KeyPressEventArgs e)
 		{
-			if (Operators.CompareString(Conversions.ToString(e.KeyChar), "\r", false) == 0)
+			if (e.KeyChar == '\r')
 			{
 				btn5();
 				e.Handled = true;
@@ -1795,7 +1795,7 @@ namespace Dogagan_Note
 		}
 		private void TextBox6_KeyPress(object sender, KeyPressEventArgs e)
 		{
-			if (Operators.CompareString(Conversions.ToString(e.KeyChar), "\r", false) == 0)
+			if (e.KeyChar == '\r')
 			{
 				btn6();
 				e.Handled = true;
@@ -1803,13 +1803,13 @@ namespace Dogagan_Note
 		}
 		public void write_memo()
 		{
-			if (Operators.CompareString(LogStart.Text, "一時停止(&B)", false) != 0)
+			if (LogStart.Text != "一時停止(&B)")
 			{
 				Interaction.MsgBox("計時が開始されていません", MsgBoxStyle.OkOnly);
 				return;
 			}
 			SaveUndoBuffer();
-			if (Operators.CompareString(Lockon_value2.Text, "", false) == 0)
+			if (Lockon_value2.Text == "")
 			{
 				set_lockon();
 			}
@@ -1828,13 +1828,13 @@ namespace Dogagan_Note
 		}
 		public void write_hatsuwa()
 		{
-			if (Operators.CompareString(LogStart.Text, "一時停止(&B)", false) != 0)
+			if (LogStart.Text != "一時停止(&B)")
 			{
 				Interaction.MsgBox("計時が開始されていません", MsgBoxStyle.OkOnly);
 				return;
 			}
 			SaveUndoBuffer();
-			if (Operators.CompareString(Lockon_value1.Text, "", false) == 0)
+			if (Lockon_value1.Text == "")
 			{
 				set_lockon_hatsuwa();
 			}
@@ -1883,7 +1883,7 @@ namespace Dogagan_Note
 		}
 		private void Memo2_KeyPress(object sender, KeyPressEventArgs e)
 		{
-			if (Operators.CompareString(Conversions.ToString(e.KeyChar), "\r", false) == 0)
+			if (e.KeyChar == '\r')
 			{
 				write_memo();
 				e.Handled = true;
@@ -1892,7 +1892,7 @@ namespace Dogagan_Note
 
 		private void Memo1_KeyPress(object sender, KeyPressEventArgs e)
 		{
-			if (Operators.CompareString(Conversions.ToString(e.KeyChar), "\r", false) == 0)
+			if (e.KeyChar == '\r')
 			{
 				write_hatsuwa();
 				e.Handled = true;
@@ -1928,11 +1928,11 @@ namespace Dogagan_Note
 		}
 		public void SaveLog()
 		{
-			if (Operators.CompareString(filename, "名称未設定", false) == 0)
+			if (filename == "名称未設定")
 			{
 				GetSaveFile();
 			}
-			if (Operators.CompareString(filename, "", false) != 0 && Operators.CompareString(filename, "名称未設定", false) != 0)
+			if (filename != "" && filename != "名称未設定")
 			{
 				FileSystem.FileOpen(1, filename, OpenMode.Output);
 				FileSystem.Print(1, Log.Text);
@@ -1962,7 +1962,7 @@ namespace Dogagan_Note
 			string text = filename;
 			filename = "";
 			GetSaveFile();
-			if (Operators.CompareString(filename, "", false) != 0)
+			if (filename != "")
 			{
 				SaveLog();
 			}
