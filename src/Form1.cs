@@ -1959,7 +1959,7 @@ namespace Dogagan_Note
 		}
 		private void MenuItem5_Click(object sender, EventArgs e)
 		{
-			string text = filename;
+			string previous_filename = filename;
 			filename = "";
 			GetSaveFile();
 			if (filename != "")
@@ -1968,7 +1968,7 @@ namespace Dogagan_Note
 			}
 			else
 			{
-				filename = text;
+				filename = previous_filename;
 			}
 		}
 		private void Form1_Closing(object sender, CancelEventArgs e)
