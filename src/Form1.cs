@@ -1610,7 +1610,7 @@ namespace Dogagan_Note
 				return;
 			}
 			SaveUndoBuffer();
-			Log.Text = string.Concat(new object[]
+			Log.Text = string.Concat(new string[]
 			{
 					Log.Text,
 					sec_to_minsec(counter),
@@ -1630,7 +1630,7 @@ namespace Dogagan_Note
 				return;
 			}
 			SaveUndoBuffer();
-			Log.Text = string.Concat(new object[]
+			Log.Text = string.Concat(new string[]
 			{
 					Log.Text,
 					sec_to_minsec(counter),
@@ -1649,7 +1649,7 @@ namespace Dogagan_Note
 				return;
 			}
 			SaveUndoBuffer();
-			Log.Text = string.Concat(new object[]
+			Log.Text = string.Concat(new string[]
 			{
 					Log.Text,
 					sec_to_minsec(counter),
@@ -1668,7 +1668,7 @@ namespace Dogagan_Note
 				return;
 			}
 			SaveUndoBuffer();
-			Log.Text = string.Concat(new object[]
+			Log.Text = string.Concat(new string[]
 			{
 					Log.Text,
 					sec_to_minsec(counter),
@@ -1687,7 +1687,7 @@ namespace Dogagan_Note
 				return;
 			}
 			SaveUndoBuffer();
-			Log.Text = string.Concat(new object[]
+			Log.Text = string.Concat(new string[]
 			{
 					Log.Text,
 					sec_to_minsec(counter),
@@ -1706,7 +1706,7 @@ namespace Dogagan_Note
 				return;
 			}
 			SaveUndoBuffer();
-			Log.Text = string.Concat(new object[]
+			Log.Text = string.Concat(new string[]
 			{
 					Log.Text,
 					sec_to_minsec(counter),
